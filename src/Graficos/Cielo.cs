@@ -1,0 +1,18 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Iman.Graficos
+{
+    class Cielo : Grafico
+    {
+        public override void cargar(ContentManager content)
+        {
+            textura = content.Load<Texture2D>("Graficos/Cielo/" + diseño);
+        }
+        public override void dibujar(SpriteBatch sprite, Iman.Camaras.Camera2D camara)
+        {
+            sprite.Draw(textura, posicion, new Rectangle(0,0, textura.Width, 480), Color.White, 0f, Vector2.Zero, zoom, SpriteEffects.None, 1f); 
+        } 
+    }
+}

@@ -1,0 +1,93 @@
+/*
+ * Sketch-style shader used for the title screen. actualizar picks a new random jitter offset at a
+ * fixed interval. iniciar passes that offset and the sketch texture to the ColorSketch technique
+ * and begins its first pass, which finalizar ends, so draws between the two calls are shaded.
+ */
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using System;
+
+namespace Iman.Shaders
+{
+    class NonPhotoRealistic : Post_Processing
+    {      
+        bool enableEdgeDetect;
+        bool enableSketch;
+
+        /// <summary>
+        /// Controls how often the sketch jitter changes.
+        /// </summary>
+        float sketchJitterSpeed;
+
+        Texture2D sketchTexture;
+        Random random = new Random();
+        Vector2 sketchJitter;
+        TimeSpan timeToNextJitter;
+
+        public override void cargar(ContentManager Content)
+        {
+            sketchJitterSpeed = 0.05f;
+            enableEdgeDetect = true;
+            enableSketch = true;
+            efecto = Content.Load<Effect>("Shaders/PostprocessEffect");
+            sketchTexture = Content.Load<Texture2D>("Shaders/SketchTexture");
+        }
+
+        public override void finalizar(SpriteBatch spriteBatch)
+        {
+        }
+
+        public override void iniciar(SpriteBatch spriteBatch)
+        {
+        }
+        public override void actualizar(GameTime gameTime)
+        {
+            // The interval is added rather than reset, so leftover time carries over. The timer
+            // starts at zero, so the first update already sets a jitter. At 60 updates per second,
+            // 0.05 s yields a new jitter every third update.
+            timeToNextJitter -= gameTime.ElapsedGameTime;
+            if (timeToNextJitter <= TimeSpan.Zero)
+            {
+                sketchJitter.X = (float)random.NextDouble();
+                sketchJitter.Y = (float)random.NextDouble();
+                timeToNextJitter += TimeSpan.FromSeconds(sketchJitterSpeed);
+            }
+        }
+
+
+        public override void iniciar(SpriteBatch spriteBatch, GraphicsDeviceManager graphics)
+        {
+            GraphicsDevice device = graphics.GraphicsDevice;
+
+            if (enableEdgeDetect || enableSketch)
+            {
+                // Render target 0 set to null means draws go to the back buffer.
+                device.SetRenderTarget(0, null);
+                string techniqueName;
+                var parameters = efecto.Parameters;
+                parameters["SketchJitter"].SetValue(sketchJitter);
+                parameters["SketchTexture"].SetValue(sketchTexture);
+                techniqueName = "ColorSketch";
+
+                efecto.CurrentTechnique = efecto.Techniques[techniqueName];
+                efecto.Begin();
+                efecto.CurrentTechnique.Passes[0].Begin();
+            }
+        }
+
+        /// <summary>
+        /// iniciar begins the pass when either flag is set, but this method ends it only on
+        /// enableEdgeDetect. Begin and End therefore pair only while enableEdgeDetect stays true,
+        /// as cargar sets it.
+        /// </summary>
+        public override void finalizar(SpriteBatch spriteBatch, GraphicsDeviceManager graphics)
+        {
+            if (enableEdgeDetect)
+            {
+                efecto.CurrentTechnique.Passes[0].End();
+                efecto.End();
+            }
+        }
+    }
+}
