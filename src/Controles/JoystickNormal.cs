@@ -2,6 +2,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.DirectX.DirectInput;
+using JoystickState = Microsoft.DirectX.DirectInput.JoystickState; // MonoGame has a JoystickState of its own
 
 namespace Iman.Controles
 {

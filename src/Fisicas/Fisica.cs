@@ -2,7 +2,7 @@
  * Runs one physics step over a shared object list in a fixed order. First the collision flags are
  * cleared and rebuilt, then gravity moves falling objects, then magnetism pulls objects toward, or
  * lifts, the list's last element. Magnetism reads the collision flags set earlier in the same
- * step, so the call order in actualizar matters. Objects whose tipoObjeto is Jugador act as the
+ * step, so the call order in actualizar matters. Objects whose tipoObjeto is Plataforma act as the
  * solid body in each overlap and push the other object out.
  */
 using System;
@@ -36,12 +36,12 @@ namespace Iman.Fisicas
             foreach (Objeto o in cuerpos) { o.colisionSuperior = false; o.colisionInferior = false; o.colisionDerecha = false; o.colisionIzquierda = false; }
               
             // The flags were cleared just above, so each one reflects only this step. Every
-            // ordered pair is tested; a must be Jugador and b is the object moved out of it.
+            // ordered pair is tested; a must be a Plataforma and b is the object moved out of it.
             foreach (Objeto a in cuerpos)
             {
                 foreach (Objeto b in cuerpos)
                 {
-                    if (b.cuerpo.Intersects(a.cuerpo) && a.tipoObjeto == Objeto.TipoObjeto.Jugador && a != b)
+                    if (b.cuerpo.Intersects(a.cuerpo) && a.tipoObjeto == Objeto.TipoObjeto.Plataforma && a != b)
                     {   
                         // Side tests use a tolerance of b's gravity plus speed plus 10 pixels.
                         // Example: a at X 100 with width 50, and b with fuerzaGravedad 2 and
@@ -127,8 +127,8 @@ namespace Iman.Fisicas
             {
                 for (int x = left; x < right; ++x)
                 {
-                    Microsoft.Xna.Framework.Graphics.Color colorA = dataA[(x -  rectangleA.Left) + (y -  rectangleA.Top) * rectangleA.Width];
-                    Microsoft.Xna.Framework.Graphics.Color colorB = dataB[(x - rectangleB.Left) + (y - rectangleB.Top) * rectangleB.Width];
+                    Color colorA = dataA[(x -  rectangleA.Left) + (y -  rectangleA.Top) * rectangleA.Width];
+                    Color colorB = dataB[(x - rectangleB.Left) + (y - rectangleB.Top) * rectangleB.Width];
                     if (colorA.A != 0 && colorB.A != 0)
                     {
                         pColision = new Rectangle(x, y, 5, 5);
@@ -176,7 +176,7 @@ namespace Iman.Fisicas
         {
             foreach (Objeto a in objetos)
             {
-                if (a.tipoObjeto == Objeto.TipoObjeto.Jugador && a.cuerpo.Intersects(objetos[objetos.Count-1].iman) && objetos[objetos.Count - 1].usandoIman == true)
+                if (a.tipoObjeto == Objeto.TipoObjeto.Plataforma && a.cuerpo.Intersects(objetos[objetos.Count-1].iman) && objetos[objetos.Count - 1].usandoIman == true)
                 {
                     if (a.gravedad)
                     {

@@ -112,11 +112,11 @@ namespace Iman.Menus
         {
             if (activo)
             {
-                // The caller's batch is ended and restarted with no blending and saved state, so
-                // the shader pass applies only to the title image. The final Begin leaves a plain
-                // batch open for the caller.
+                // The caller's batch is ended and restarted in Immediate mode with no blending, so
+                // the shader pass, applied after Begin, shades only the title image. The final
+                // Begin leaves a plain batch open for the caller.
                 sprite.End();
-                sprite.Begin(SpriteBlendMode.None, SpriteSortMode.Deferred, SaveStateMode.SaveState);
+                sprite.Begin(SpriteSortMode.Immediate, BlendState.Opaque);
                 shader.iniciar(sprite, graphics);
                 sprite.Draw(titulo, Vector2.Zero, Color.White);
                 shader.finalizar(sprite, graphics);

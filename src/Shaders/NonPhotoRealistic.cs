@@ -1,7 +1,7 @@
 /*
  * Sketch-style shader used for the title screen. actualizar picks a new random jitter offset at a
  * fixed interval. iniciar passes that offset and the sketch texture to the ColorSketch technique
- * and begins its first pass, which finalizar ends, so draws between the two calls are shaded.
+ * and applies its first pass, so the sprites an Immediate batch draws after it are shaded.
  */
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
@@ -62,8 +62,8 @@ namespace Iman.Shaders
 
             if (enableEdgeDetect || enableSketch)
             {
-                // Render target 0 set to null means draws go to the back buffer.
-                device.SetRenderTarget(0, null);
+                // A null render target means draws go to the back buffer.
+                device.SetRenderTarget(null);
                 string techniqueName;
                 var parameters = efecto.Parameters;
                 parameters["SketchJitter"].SetValue(sketchJitter);
@@ -71,23 +71,15 @@ namespace Iman.Shaders
                 techniqueName = "ColorSketch";
 
                 efecto.CurrentTechnique = efecto.Techniques[techniqueName];
-                efecto.Begin();
-                efecto.CurrentTechnique.Passes[0].Begin();
+                efecto.CurrentTechnique.Passes[0].Apply();
             }
         }
 
         /// <summary>
-        /// iniciar begins the pass when either flag is set, but this method ends it only on
-        /// enableEdgeDetect. Begin and End therefore pair only while enableEdgeDetect stays true,
-        /// as cargar sets it.
+        /// A pass has nothing to end: it stays applied until the batch that follows it ends.
         /// </summary>
         public override void finalizar(SpriteBatch spriteBatch, GraphicsDeviceManager graphics)
         {
-            if (enableEdgeDetect)
-            {
-                efecto.CurrentTechnique.Passes[0].End();
-                efecto.End();
-            }
         }
     }
 }
