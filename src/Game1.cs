@@ -2,7 +2,8 @@
  * The program's start: a 640x480 window, one camera, the input control (a game controller when
  * DirectInput finds one, else the keyboard) and the Menu, which runs the title, the pause menu and
  * the levels. The batch is begun with the camera's transform around Menu.dibujar, which ends and
- * restarts it itself where it needs other states.
+ * restarts it itself where it needs other states. Its blend is XNA 3.1's SpriteBlendMode.AlphaBlend,
+ * MonoGame's NonPremultiplied, which the curtain's and the end text's alpha are written for.
  */
 using Iman.Camaras;
 using Iman.Controles;
@@ -53,7 +54,7 @@ namespace Iman
         protected override void Draw(GameTime gameTime)
         {
             GraphicsDevice.Clear(Color.Black);
-            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, null, null, null, null, camara.transform);
+            spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied, null, null, null, null, camara.transform);
             menu.dibujar(spriteBatch, camara, graphics);
             spriteBatch.End();
             base.Draw(gameTime);

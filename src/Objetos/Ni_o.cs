@@ -266,10 +266,10 @@ namespace Iman.Objetos
         private void dibujarIman(SpriteBatch sprite, Camera2D camara)
         {
             sprite.End();
-            sprite.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, null, null, null, null, camara.transform);
+            sprite.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied, null, null, null, null, camara.transform);
             sprite.Draw(texturaIman, new Rectangle((int)posicionIman.X, (int)posicionIman.Y, (int)rangoIman, 100), cuadroIman, Color.White, rotacionIman, Vector2.Zero, direccionIman, 1);
             sprite.End();
-            sprite.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend, null, null, null, null, camara.transform);
+            sprite.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied, null, null, null, null, camara.transform);
         }
     }
 }
