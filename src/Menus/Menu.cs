@@ -98,7 +98,7 @@ namespace Iman.Menus
                         mapa.cargar(content, camara);
                         mapa.activo = true;
                     }
-                    if (mapa.ID == 1)
+                    else if (mapa.ID == 1)
                     {
                         creditos = true;
                         if (colorCreditos.A < 254) colorCreditos.A += 1; 

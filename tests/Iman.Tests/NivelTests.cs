@@ -153,6 +153,7 @@ namespace Iman.Tests
                 juego.Paso(260);
                 Assert.IsType<Escenario_02>(Mapa(juego));
                 Assert.True(Mapa(juego).activo);
+                Assert.False(juego.menu.creditos);
 
                 ElNiño(juego).posicion = new Vector2(700, 100);
                 juego.Paso();
