@@ -27,7 +27,6 @@ namespace Microsoft.DirectX.DirectInput
     public class DeviceInstance
     {
         public Guid InstanceGuid { get; internal set; }
-        internal string path;
     }
 
     public class DeviceList : IEnumerable
@@ -52,7 +51,7 @@ namespace Microsoft.DirectX.DirectInput
             {
                 Guid guid = new Guid(System.Security.Cryptography.MD5.HashData(System.Text.Encoding.UTF8.GetBytes(path)));
                 paths[guid] = path;
-                list.devices.Add(new DeviceInstance { InstanceGuid = guid, path = path });
+                list.devices.Add(new DeviceInstance { InstanceGuid = guid });
             }
             return list;
         }
