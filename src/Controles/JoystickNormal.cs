@@ -72,7 +72,13 @@ namespace Iman.Controles
             {
                 state = Joystick.CurrentJoystickState;
             }
-            catch(Microsoft.DirectX.DirectInput.InputLostException) { }
+            catch(Microsoft.DirectX.DirectInput.InputLostException)
+            {
+                // Sin el joystick no hay nada pulsado, y se vuelve a adquirir para el siguiente cuadro
+                state = new JoystickState();
+                try { Joystick.Acquire(); }
+                catch(Microsoft.DirectX.DirectInput.InputLostException) { }
+            }
             // Obtiene que botones hay seleccionados
             botones = state.GetButtons();
             // Obtiene en qué dirección está la cruceta

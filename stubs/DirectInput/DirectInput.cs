@@ -100,9 +100,9 @@ namespace Microsoft.DirectX.DirectInput
 
     public class Device
     {
-        const int O_RDONLY = 0, F_GETFL = 3, F_SETFL = 4, O_NONBLOCK = 0x800, EAGAIN = 11;
+        const int O_RDONLY = 0, O_NONBLOCK = 0x800, EAGAIN = 11;
         [DllImport("libc", SetLastError = true)] static extern int open(string path, int flags);
-        [DllImport("libc", SetLastError = true)] static extern int fcntl(int fd, int cmd, int arg);
+        [DllImport("libc", SetLastError = true)] static extern int close(int fd);
         [DllImport("libc", SetLastError = true)] static extern IntPtr read(int fd, byte[] buffer, IntPtr count);
 
         readonly string path;
@@ -131,13 +131,23 @@ namespace Microsoft.DirectX.DirectInput
 
         public void SetCooperativeLevel(IntPtr window, CooperativeLevelFlags flags) { }
 
-        /// <summary>Opens the device; a FIFO waits here for its writer. Reads never block after that.</summary>
+        /// <summary>(Re)opens the device without blocking, with nothing pressed. A FIFO without a writer reads as lost.</summary>
         public void Acquire()
         {
-            fd = open(path, O_RDONLY);
-            if (fd < 0)
+            Dispose();
+            Array.Clear(buttons);
+            Array.Clear(axes);
+            fd = open(path, O_RDONLY | O_NONBLOCK);
+            lost = fd < 0;
+            if (lost)
                 throw new InputLostException();
-            fcntl(fd, F_SETFL, fcntl(fd, F_GETFL, 0) | O_NONBLOCK);
+        }
+
+        public void Dispose()
+        {
+            if (fd >= 0)
+                close(fd);
+            fd = -1;
         }
 
         /// <summary>Takes in every event waiting on the device, then reports the state.</summary>

@@ -19,8 +19,8 @@ namespace Iman.Tests
             {
                 Task<FileStream> abrir = Task.Run(() => new FileStream(fifo, FileMode.Open, FileAccess.Write));
                 using (Juego juego = Juego.Iniciar())
-                using (FileStream js = abrir.Result)
                 {
+                    FileStream js = abrir.Result;
                     Control mando = juego.creado;
                     Assert.IsType<JoystickNormal>(mando);
                     // A js_event: u32 time, s16 value, u8 type (1 button, 2 axis), u8 number.
@@ -65,10 +65,15 @@ namespace Iman.Tests
                             Assert.False(mando.LeftHold || mando.RightHold || mando.UpHold || mando.DownHold);
                         }
 
-                    // A device that goes away keeps the last state it gave.
+                    // A device that goes away leaves nothing held, and is taken up again when it is back.
                     js.Dispose();
                     mando.actualizar(juego);
-                    Assert.True(mando.StartHold);
+                    Assert.False(mando.StartHold);
+                    js = new FileStream(fifo, FileMode.Open, FileAccess.Write);
+                    Evento(1, 0, 1);
+                    mando.actualizar(juego);
+                    js.Dispose();
+                    Assert.True(mando.A_);
                 }
             }
             finally
