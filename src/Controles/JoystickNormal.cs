@@ -34,6 +34,8 @@ namespace Iman.Controles
             {
                 foreach (DeviceInstance dI in devices)
                 {
+                    if (Joystick != null)
+                        Joystick.Dispose();
                     Joystick = new Microsoft.DirectX.DirectInput.Device(dI.InstanceGuid);
                     if (Joystick != null)
                     {
