@@ -107,7 +107,6 @@ namespace Microsoft.DirectX.DirectInput
 
         readonly string path;
         int fd = -1;
-        bool lost;
         readonly byte[] buttons = new byte[128];
         readonly int[] axes = new int[2];
 
@@ -138,8 +137,7 @@ namespace Microsoft.DirectX.DirectInput
             Array.Clear(buttons);
             Array.Clear(axes);
             fd = open(path, O_RDONLY | O_NONBLOCK);
-            lost = fd < 0;
-            if (lost)
+            if (fd < 0)
                 throw new InputLostException();
         }
 
@@ -156,14 +154,14 @@ namespace Microsoft.DirectX.DirectInput
             get
             {
                 byte[] e = new byte[8];
-                while (!lost)
+                while (fd >= 0)
                 {
                     long n = (long)read(fd, e, (IntPtr)8);
                     if (n < 0 && Marshal.GetLastPInvokeError() == EAGAIN)
                         break;
                     if (n != 8)
                     {
-                        lost = true;
+                        Dispose();
                         break;
                     }
                     short value = BitConverter.ToInt16(e, 4);
@@ -173,7 +171,7 @@ namespace Microsoft.DirectX.DirectInput
                     else if (type == 2 && number < axes.Length)
                         axes[number] = value;
                 }
-                if (lost)
+                if (fd < 0)
                     throw new InputLostException();
                 return new JoystickState { buttons = (byte[])buttons.Clone(), pointOfView = hat() };
             }
