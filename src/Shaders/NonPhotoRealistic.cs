@@ -58,19 +58,15 @@ namespace Iman.Shaders
 
         public override void iniciar(SpriteBatch spriteBatch, GraphicsDeviceManager graphics)
         {
-            GraphicsDevice device = graphics.GraphicsDevice;
-
             if (enableEdgeDetect || enableSketch)
             {
                 // A null render target means draws go to the back buffer.
-                device.SetRenderTarget(null);
-                string techniqueName;
+                graphics.GraphicsDevice.SetRenderTarget(null);
                 var parameters = efecto.Parameters;
                 parameters["SketchJitter"].SetValue(sketchJitter);
                 parameters["SketchTexture"].SetValue(sketchTexture);
-                techniqueName = "ColorSketch";
 
-                efecto.CurrentTechnique = efecto.Techniques[techniqueName];
+                efecto.CurrentTechnique = efecto.Techniques["ColorSketch"];
                 efecto.CurrentTechnique.Passes[0].Apply();
             }
         }
