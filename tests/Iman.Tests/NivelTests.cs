@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Iman.Tests
 {
-    /// <summary>The jobs in the levels, played through Game1 and its Menu from the title.</summary>
+    /// <summary>Playing the levels, through Game1 and its Menu from the title.</summary>
     public class NivelTests
     {
         static Escenario Mapa(Juego juego) { return juego.menu.Leer<Escenario>("mapa"); }
